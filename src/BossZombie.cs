@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty Zombie subtype.
+/// </summary>
+public class BossZombie : Zombie
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using GooglePlayGames.Android;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// R is constrained to Result, so getStatus is always available on it.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+
+        void onResult(R arg_Result_1);
+    }
+}

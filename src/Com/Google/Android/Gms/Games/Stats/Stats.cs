@@ -1,0 +1,20 @@
+using GooglePlayGames.BasicApi;
+using GooglePlayGames.OurUtils;
+using UnityEngine.SocialPlatforms;
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public interface Stats
+    {
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+
+    /// <summary>
+    /// The status comes from Result.getStatus and the stats from getPlayerStats.
+    /// </summary>
+    public interface Stats_LoadPlayerStatsResult : Result
+    {
+        PlayerStats getPlayerStats();
+    }
+}

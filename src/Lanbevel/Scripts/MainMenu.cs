@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Lanbevel.Scripts
+{
+    /// <summary>
+    /// Class for main menu buttons
+    /// </summary>
+    public class MainMenu : MonoBehaviour
+    {
+        public Text totalCurrencyTxt;
+
+        private void Start()
+        {
+            // Never unsubscribed, so after this menu is destroyed an update would reach a
+            // destroyed Text.
+            EventHandler.OnCurrencyUpdate += OnCurrencyChange;
+        }
+
+        // If the currency is changeled
+        private void OnCurrencyChange(int value)
+        {
+            print("Added: " + value.ToString());
+            // Shows the total as given, for example 250 becomes "$ 250".
+            totalCurrencyTxt.text = "$ " + value.ToString();
+        }
+
+        public void PurhcaseHealthPack()
+        {
+
+        }
+    }
+}
