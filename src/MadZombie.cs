@@ -36,6 +36,7 @@ public class MadZombie : Zombie
     public float waitingTime = 2;
     public int walkIndex;
     private float waitTimeValue;
+    private Coroutine comeBackRoutine;
     void getDamaged()
     {
         if (!isDamaged)
@@ -362,19 +363,17 @@ public class MadZombie : Zombie
 
         }
         AnimController.SetTrigger("isHitted");
-        // Stops every coroutine on this object, including a pending comeBack and the score reset
-        // in setAgain.
-        StopAllCoroutines();
+        if (comeBackRoutine != null) StopCoroutine(comeBackRoutine);
         // The hit clip length is used only when the animator already plays "Hitted"; otherwise a
         // fixed 0.5 s is used.
         if (AnimController.GetCurrentAnimatorStateInfo(0).IsName("Hitted"))
         {
-            StartCoroutine(comeBack(AnimController.GetCurrentAnimatorStateInfo(0).length, lastState));
+            comeBackRoutine = StartCoroutine(comeBack(AnimController.GetCurrentAnimatorStateInfo(0).length, lastState));
             print("Hit Animation State Length: " + AnimController.GetCurrentAnimatorStateInfo(0).length);
         }
         else
         {
-            StartCoroutine(comeBack(0.5f, lastState));
+            comeBackRoutine = StartCoroutine(comeBack(0.5f, lastState));
         }
     }
 

@@ -107,9 +107,7 @@ public class PlayerDataInventory : ScriptableObject
 
     public void unlockLevel(int level)
     {
-            // Increments regardless of which level was finished, so replaying an earlier level
-            // still raises the count, capped at the number of levels.
-            unlockedLevels++;
+            if (level == unlockedLevels - 1) unlockedLevels++;
 
             if (unlockedLevels >= totalLevels.Length)
             {
@@ -149,6 +147,7 @@ public class PlayerDataInventory : ScriptableObject
                         // the first upgrade needs at least 350 currency.
                         if (Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]) <= totalCurrency)
                         {
+                            totalCurrency -= Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]);
                             Players[playerIndex].upgrades[i].indexOfUpgrade++;
 
                             if (Players[playerIndex].upgrades[i].indexOfUpgrade >= Players[playerIndex].upgrades[i].upgradesCurrencyValues.Length)
@@ -157,10 +156,6 @@ public class PlayerDataInventory : ScriptableObject
                                 Players[playerIndex].upgrades[i].isFullyUpgraded = true;
                             }
 
-                            // The charge uses the index after incrementing, so each step costs the
-                            // next tier's price, and the final step reuses the clamped last price.
-                            // Defaults: 350 is checked, 650 is charged.
-                            totalCurrency -= Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]);
                             // totalCurrency is not written to PlayerPrefs in this method; only
                             // listeners are told of the new amount.
                             Lanbevel.Scripts.EventHandler.UpdateCurrency(totalCurrency);

@@ -64,7 +64,7 @@ public class RemovingAds : MonoBehaviour {
         if (typeOfReward == RewardType.RemoveAds)
         {
 
-            if (result == RewardedVideoResult.Finished)
+            if (result == RewardedVideoResult.Completed)
             {
 
                 PlayerPrefs.SetInt("WatchVideos", PlayerPrefs.GetInt("WatchVideos")- value);

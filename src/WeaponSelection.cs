@@ -41,11 +41,10 @@ public class WeaponSelection : MonoBehaviour
             }
         }
 
-        // The unlock list comes from the isPucrhased flags, not PlayerPrefs.
         unlockedWeapons.Clear();
         for (int i = 0; i < _FPSWeapons._weapons.Length; i++)
         {
-            if (_FPSWeapons._weapons[i].isPucrhased)
+            if (_FPSWeapons.isPurchased(_FPSWeapons._weapons[i].weaponID))
             {
                 unlockedWeapons.Add(_FPSWeapons._weapons[i].weaponID);
             }
@@ -78,16 +77,11 @@ public class WeaponSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Wraps by the count of unlocked weapons: with 3, the sequence is 0, 1, 2, 0.
+    /// Steps to the next owned weapon's ID, wrapping: owning 0 and 4, the sequence is 0, 4, 0.
     /// </summary>
     public void SwitchWeapon()
     {
-        CurrentWeapon++;
-
-        if (CurrentWeapon >= unlockedWeapons.Count)
-        {
-            CurrentWeapon = 0;
-        }
+        CurrentWeapon = unlockedWeapons[(unlockedWeapons.IndexOf(CurrentWeapon) + 1) % unlockedWeapons.Count];
 
         SwitchWeapon(CurrentWeapon);
         ZombieGame.GameController.Instance._playerData.setSelectedWeapon(CurrentWeapon);
@@ -136,7 +130,7 @@ public class WeaponSelection : MonoBehaviour
     {
         // Unsubscribes first so later ad results from elsewhere don't reach this handler.
         AdsManager.rewardedVideoCallBack -= CallBackVideo;
-        if (result == RewardedVideoResult.Finished)
+        if (result == RewardedVideoResult.Completed)
         {
             // The reward value is the weapon ID passed to ShowRewardedVideo.
             SwitchWeapon(value);

@@ -2,6 +2,7 @@ using OnePF;
 using System.Collections.Generic;
 using UnityEngine;
 using DialogueManagerManual;
+using Platform = AdsManagerManual.AdsPlatform;
 namespace InAppManagerManual
 {
     /// <summary>

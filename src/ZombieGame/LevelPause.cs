@@ -129,7 +129,7 @@ namespace ZombieGame
         void CallBackVideo(RewardType typeOfReward, RewardedVideoResult result, int value)
         {
             AdsManager.rewardedVideoCallBack -= CallBackVideo;
-            if (result == RewardedVideoResult.Finished)
+            if (result == RewardedVideoResult.Completed)
             {
                 print("You have " + value.ToString() + " with  for offer");
                 // The weapon comes from the callback value, not from the captured weaponId, and

@@ -182,9 +182,7 @@ namespace BrasaRia.Scripts
 
                         int tempValue = _playerDataInventory.Players[selectedPlayer].upgrades[j].indexOfUpgrade + 1;
 
-                        // Compared against the number of upgrade kinds, not the number of steps in
-                        // this upgrade.
-                        if (tempValue >= _playerDataInventory.Players[selectedPlayer].upgrades.Length)
+                        if (tempValue >= _playerDataInventory.Players[selectedPlayer].upgrades[j].upgrades.Length)
                         {
                             tempValue = (_playerDataInventory.Players[selectedPlayer].upgrades.Length) - 1;
                             PlayerUI.upgradesUIData[j].upgradeButton.enabled = false;
@@ -268,11 +266,9 @@ namespace BrasaRia.Scripts
                         // missing key reads as 0.
                         WeaponsUI.videoMsg.text = "Watch Video " + PlayerPrefs.GetInt("WatchVideo" + _playerDataInventory.Guns[i].ID) + " time to get it.";
 
-                        // Checks child 0 but writes to child 2, so the button needs at least three
-                        // children.
                         if (WeaponsUI.PurchaseItemButton.transform.GetChild(0).GetComponent<Text>())
                         {
-                            WeaponsUI.PurchaseItemButton.transform.GetChild(2).GetComponent<Text>().text = "Watch Video";
+                            WeaponsUI.PurchaseItemButton.transform.GetChild(0).GetComponent<Text>().text = "Watch Video";
                         }
                         WeaponsUI.PurchaseItemButton.gameObject.SetActive(true);
                         WeaponsUI.PurchaseItemButton.onClick.RemoveAllListeners();
@@ -340,7 +336,7 @@ namespace BrasaRia.Scripts
             // Unsubscribed first so one video result is handled only once.
             AdsManager.rewardedVideoCallBack -= CallBackVideo;
 
-            if (result == RewardedVideoResult.Finished)
+            if (result == RewardedVideoResult.Completed)
             {
                 for (int i = 0; i < _playerDataInventory.Guns.Length; i++)
                 {
@@ -363,9 +359,7 @@ namespace BrasaRia.Scripts
                         }
                         else
                         {
-                            // Shows the in-memory counter, which can differ from the saved
-                            // PlayerPrefs count.
-                            WeaponsUI.videoMsg.text = "Watch Video " + _playerDataInventory.Guns[i].watchVideoPurcahse + " time to get it.";
+                            WeaponsUI.videoMsg.text = "Watch Video " + PlayerPrefs.GetInt("WatchVideo" + _playerDataInventory.Guns[i].ID) + " time to get it.";
                         }
 
                     }
@@ -388,9 +382,28 @@ namespace BrasaRia.Scripts
 
 
         //In APP
+        void OnEnable()
+        {
+            InAppManagerManual.InAppManager.itemPurchasedCallBack += ItemPurchased;
+        }
+
+        void OnDisable()
+        {
+            InAppManagerManual.InAppManager.itemPurchasedCallBack -= ItemPurchased;
+        }
+
         void PurchaseItem(string sku)
         {
             print("Item : " + sku + " is going to purchase");
+            InAppManagerManual.InAppManager.Instance.PurchaseProduct(sku);
+        }
+
+        void ItemPurchased(bool success, string productIdOrError)
+        {
+            if (success)
+                _playerDataInventory.PurchasedItem(productIdOrError);
+            else
+                DialogueManager.Instance.ShowDialogueBox("Sorry", productIdOrError, "OK", "Accept");
         }
 
         /// <summary>
