@@ -137,7 +137,7 @@ namespace Example
                 Name = Label("GunName", guns),
                 Description = Label("GunDescription", guns),
                 videoMsg = Label("GunVideoMsg", guns),
-                PurchaseItemButton = Btn("GunPurchase", guns, "Watch Video"),
+                PurchaseItemButton = Btn("GunPurchase", guns, "Get"),
                 PurchaseItemConfirmation = Btn("GunConfirm", confirmation.transform, "Yes"),
                 confirmationPanel = confirmation,
                 _parentPos = Obj("GunModelParent", guns),
@@ -302,7 +302,7 @@ namespace Example
             WaveManager wave1 = Trigger("Wave1", level0, new Vector3(0, 0, 20), 2f, typeof(WaveManager)).GetComponent<WaveManager>();
             wave1.enableObj = new[] { held };
             wave1.nextWave = wave2.gameObject;
-            TriggerClip clip = Trigger("AmmoClip", level0, new Vector3(0, 0, 3), 1f, typeof(TriggerClip)).GetComponent<TriggerClip>();
+            TriggerClip clip = Trigger("AmmoBox", level0, new Vector3(0, 0, 3), 1f, typeof(TriggerClip)).GetComponent<TriggerClip>();
             clip.weaponNumber = 0;
             clip.ammo = 30;
             Trigger("WeaponPickup", level0, new Vector3(2, 0, 3), 1f, typeof(TriggerWeapon)).GetComponent<TriggerWeapon>().weaponNumber = 2;
