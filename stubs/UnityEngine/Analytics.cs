@@ -6,9 +6,7 @@ namespace UnityEngine.Analytics
     /// </summary>
     public enum AnalyticsResult
     {
-        Ok,
-        NotInitialized,
-        AnalyticsDisabled
+        Ok
     }
 
     /// <summary>

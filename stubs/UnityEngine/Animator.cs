@@ -11,8 +11,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         /// <summary>
         /// Each set trigger and the frame it was set on.
         /// </summary>
@@ -33,26 +31,12 @@ namespace UnityEngine
             floats[name] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return floats.TryGetValue(name, out float value) ? value : 0f;
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            bools[name] = value;
-        }
-
         /// <summary>
         /// The bool of that name, or true for a trigger set this frame.
         /// </summary>
         public bool GetBool(string name)
         {
-            if (IsTriggerSet(name, Time.frameCount))
-            {
-                return true;
-            }
-            return bools.TryGetValue(name, out bool value) && value;
+            return IsTriggerSet(name, Time.frameCount);
         }
 
         public void SetTrigger(string name)

@@ -55,11 +55,6 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
 
-        public static float time
-        {
-            get { return (float)Host.now; }
-        }
-
         public static int frameCount { get; internal set; }
     }
 

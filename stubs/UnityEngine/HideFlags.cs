@@ -10,9 +10,6 @@ namespace UnityEngine
     public enum HideFlags
     {
         None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSave = 4,
-        HideAndDontSave = HideInHierarchy | HideInInspector | DontSave
+        HideInHierarchy = 1
     }
 }

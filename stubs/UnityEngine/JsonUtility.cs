@@ -15,13 +15,6 @@ namespace UnityEngine
     /// </summary>
     public static class JsonUtility
     {
-        public static T FromJson<T>(string json)
-        {
-            object target = Activator.CreateInstance(typeof(T), true);
-            FromJsonOverwrite(json, target);
-            return (T)target;
-        }
-
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             using (JsonDocument document = JsonDocument.Parse(json))

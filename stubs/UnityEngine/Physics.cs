@@ -24,26 +24,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// How AddForce changes the velocity.
+    /// How a force is applied; the scripts push ragdolls with an instant impulse.
     /// </summary>
     public enum ForceMode
     {
-        /// <summary>
-        /// A force over the frame time, divided by mass.
-        /// </summary>
-        Force,
-        /// <summary>
-        /// An acceleration over the frame time.
-        /// </summary>
-        Acceleration,
-        /// <summary>
-        /// An instant push, divided by mass.
-        /// </summary>
-        Impulse,
-        /// <summary>
-        /// An instant change of velocity.
-        /// </summary>
-        VelocityChange
+        Impulse
     }
 
     /// <summary>
@@ -55,28 +40,9 @@ namespace UnityEngine
 
         public float mass { get; set; } = 1f;
 
-        public void AddForce(Vector3 force)
-        {
-            AddForce(force, ForceMode.Force);
-        }
-
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force / mass * Time.deltaTime;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.deltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
+            velocity += force / mass;
         }
     }
 
@@ -90,11 +56,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
 
         public float distance { get; set; }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
     }
 
     /// <summary>

@@ -7,9 +7,9 @@ using System.Text.Json;
 namespace UnityEngine
 {
     /// <summary>
-    /// Ints, floats and strings by key, kept in memory. When filePath is set, Save and every
-    /// change write the whole store to that file as a JSON object whose values are "i:", "f:" or
-    /// "s:" followed by the value.
+    /// Ints, floats and strings by key, kept in memory. When filePath is set, every change writes
+    /// the whole store to that file as a JSON object whose values are "i:", "f:" or "s:" followed
+    /// by the value.
     /// </summary>
     public static class PlayerPrefs
     {
@@ -76,20 +76,9 @@ namespace UnityEngine
             return store.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            store.Remove(key);
-            Write();
-        }
-
         public static void DeleteAll()
         {
             store.Clear();
-            Write();
-        }
-
-        public static void Save()
-        {
             Write();
         }
 

@@ -60,10 +60,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Draws an animated mesh; here it only has an on/off switch.
+    /// Draws an animated mesh; here it has nothing of its own.
     /// </summary>
     public class SkinnedMeshRenderer : Component
     {
-        public bool enabled { get; set; } = true;
     }
 }

@@ -31,8 +31,6 @@ namespace UnityEngine.UI
     public class Text : Behaviour
     {
         public string text { get; set; } = string.Empty;
-
-        public Color color { get; set; } = Color.white;
     }
 
     /// <summary>
@@ -51,10 +49,8 @@ namespace UnityEngine.UI
             set { fill = Mathf.Clamp01(value); }
         }
 
-        public Sprite sprite { get; set; }
-
         /// <summary>
-        /// Shown in place of sprite when set.
+        /// Shown in place of the image's own sprite when set.
         /// </summary>
         public Sprite overrideSprite { get; set; }
 
@@ -87,8 +83,6 @@ namespace UnityEngine.UI
         private bool on;
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-        public bool interactable { get; set; } = true;
 
         public bool isOn
         {
