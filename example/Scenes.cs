@@ -223,7 +223,8 @@ namespace Example
 
             GameObject player = Obj("playerController", null, typeof(Collider), typeof(AudioSource), typeof(playercontroller), typeof(weaponselector));
             player.tag = "Player";
-            player.GetComponent<Collider>().center = new Vector3(0, 1, 0);
+            // As a first-person controller stands: its pivot at body height, 1 above the floor.
+            player.GetComponent<Collider>().center = Vector3.zero;
             player.GetComponent<Collider>().radius = 1f;
             weaponselector hands = player.GetComponent<weaponselector>();
             hands._gunNameTxt = Label("GunNameHud", c);
@@ -241,7 +242,7 @@ namespace Example
             hands.Weapons = weapons._weapons.Select(w =>
             {
                 GameObject weapon = Obj("Gun" + w.weaponID, player.transform, typeof(Gun));
-                weapon.transform.localPosition = new Vector3(0, 1.6f, 0);
+                weapon.transform.localPosition = new Vector3(0, 0.6f, 0);
                 weapon.GetComponent<Gun>().weaponID = w.weaponID;
                 weapon.GetComponent<Gun>().damage = damage[w.weaponID];
                 weapon.GetComponent<Gun>().totalBullets = w.TotalBullets;
@@ -283,7 +284,7 @@ namespace Example
                 GameObject level = Obj("Level" + i, null);
                 targets[i] = Obj("Level" + i + "Targets", level.transform).transform;
                 GameObject start = Obj("Level" + i + "Start", level.transform);
-                start.transform.position = new Vector3(50 * i, 0, 0);
+                start.transform.position = new Vector3(50 * i, 1, 0);
                 levels.totalLevels[i] = new LevelData { levelPrefab = targets[i].gameObject, playerPos = start };
             }
             GameObject ragdoll = Obj("ZombieRagdoll", null, typeof(Rigidbody));

@@ -4,7 +4,7 @@ using UnityStandardAssets.CrossPlatformInput;
 /// <summary>
 /// One weapon under the player. While its object is active, holding "Fire" shoots a ray along
 /// where the player faces, one bullet from weaponselector.currentammo per shot; an empty clip
-/// reloads from the reserve this gun holds. Holding "Aim" shows the sight.
+/// reloads from the reserve that weaponselector keeps for this weapon. Holding "Aim" shows the sight.
 /// </summary>
 public class Gun : MonoBehaviour, IWeapon
 {
@@ -16,7 +16,7 @@ public class Gun : MonoBehaviour, IWeapon
     public float fireRate = 0.2f;
     public int clipSize = 10;
     /// <summary>
-    /// The reserve: bullets left outside the clip.
+    /// The reserve: bullets left outside the clip, taken from weaponselector at each shot.
     /// </summary>
     public int totalBullets;
 
@@ -80,6 +80,7 @@ public class Gun : MonoBehaviour, IWeapon
 
     void Fire()
     {
+        totalBullets = inventory.WeaponsAmmo[weaponID];
         if (inventory.currentammo > 0)
         {
             inventory.currentammo--;

@@ -20,7 +20,7 @@ namespace Tests
             StartLevel(2);
             Assert.Null(GameObject.Find("Level0"));
             Assert.NotNull(GameObject.Find("Level2"));
-            Assert.Equal(new Vector3(100, 0, 0), GameObject.Find("playerController").transform.position);
+            Assert.Equal(new Vector3(100, 1, 0), GameObject.Find("playerController").transform.position);
             string shown = Do("screen");
             Assert.Contains("TargetDone: 0", shown);
             Assert.Contains("TargetTotal: 2", shown);
@@ -70,6 +70,8 @@ namespace Tests
             float far = Vector3.Distance(zombie.position, player);
             Do("enter Zombie1Finder", "wait 1");
             Assert.True(Vector3.Distance(zombie.position, player) < far - 1);
+            Do("wait 3");
+            Assert.Equal(3, Find<Animator>("Zombie1").GetInteger("GeneralState"));
             Do("call Zombie1Body giveDamage");
             float health = Find<playercontroller>("playerController").health;
             Assert.InRange(health, 90f, 95f);
@@ -126,8 +128,8 @@ namespace Tests
             Assert.NotNull(GameObject.Find("Sight"));
             Do("click AimToggle", "wait 0.1");
             Assert.Null(GameObject.Find("Sight"));
-            Assert.Contains("AmmoReserve: 140", Do("enter AmmoBox", "screen"));
-            Assert.Equal(140, Find<Gun>("Gun0").totalBullets);
+            Do("call WeaponSelection SwitchWeapon", "wait 0.6", "enter AmmoBox", "call WeaponSelection SwitchWeapon", "wait 0.6");
+            Assert.Contains("AmmoReserve: 140", Do("press Fire", "wait 0.02", "release Fire", "screen"));
             Do("enter WeaponPickup", "wait 0.1");
             Assert.True(Find<weaponselector>("playerController").HaveWeapons[2]);
             Assert.Null(GameObject.Find("AmmoBox"));

@@ -3,7 +3,8 @@ namespace UnityEngine.AI
 {
     /// <summary>
     /// Moves its object straight toward its destination, by at most speed per second, until it is
-    /// nearer than stoppingDistance. There is no mesh, no avoidance and no acceleration.
+    /// nearer than stoppingDistance. There is no mesh, no avoidance and no acceleration: the floor
+    /// it walks on is the plane at its own height, and its destination is the requested point on it.
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
@@ -34,7 +35,7 @@ namespace UnityEngine.AI
 
         public bool SetDestination(Vector3 target)
         {
-            this.target = target;
+            this.target = new Vector3(target.x, transform.position.y, target.z);
             hasDestination = true;
             return true;
         }
