@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using AdsManagerManual;
 using BrasaRia.Scripts;
 using DialogueManagerManual;
@@ -129,11 +130,13 @@ namespace Tests
         public void PlayerUpgradeSpendsTheShownPriceAndTheMenuShowsTheNewTotal()
         {
             Start();
+            Do("call UIHandler PlayGame", "wait 0.8", "call GameController LevelPause", "call LevelPausePanel TakeRest", "wait 0.5");
             string shown = Do("call UIHandler OpenMenu Players", "call UIHandler ShowPlayerData 0", "wait 2", "screen");
             Assert.Contains("PlayerName: Jack", shown);
             Assert.Contains("PlayerUpgrade0Title: Stamina", shown);
             Assert.Contains("PlayerUpgrade0Price: 350", shown);
             Assert.Contains("Currency: $ 650", Do("click PlayerUpgrade0Button", "screen"));
+            Assert.Single(Host.Logs, l => l == "Added: 650");
         }
 
         [Fact]
@@ -218,6 +221,10 @@ namespace Tests
             Assert.Equal(100.0, PlayGamesPlatform.AchievementProgress[GPGSIds.achievement_remove_ads]);
             Do("wait 0.02");
             Assert.Null(GameObject.Find("RemoveAds"));
+            Host.Logs.Clear();
+            Do("call UIHandler OpenMenu Levels", "call UIHandler OpenMenu GunSelection");
+            Assert.Equal(0, AdsShown());
+            Assert.Equal("[AdMob] Banner hidden: admob-banner", Host.Logs.Last(l => l.StartsWith("[AdMob] Banner")));
         }
 
         [Fact]

@@ -11,8 +11,8 @@ namespace AdsManagerManual
 
 	/// <summary>
 	/// Singleton that owns every ad network. It survives scene loads and, once AdsPurchased is set,
-	/// the placement and show methods skip ads, except the Unity Ads and Chartboost show calls and
-	/// ShowRewardedVideo, which do not check it.
+	/// the placements, interstitials and banner show nothing and the banner is hidden; rewarded
+	/// videos the player asks for (ShowRewardedVideo) still play.
 	/// </summary>
 	public class AdsManager : MonoBehaviour
 	{
@@ -139,7 +139,8 @@ namespace AdsManagerManual
 		}
 
         /// <summary>
-        /// Persists the purchase at once, so later sessions read 1 in OnEnable and ads stay off.
+        /// Persists the purchase at once, so later sessions read 1 in OnEnable and ads stay off, and
+        /// hides the banner.
         /// </summary>
         public void removeAdsPurchased()
         {
@@ -153,6 +154,7 @@ namespace AdsManagerManual
 			{
 				AdsPurchased = true;
 			}
+			ShowBanner(false);
 		}
 
 		/// <summary>
@@ -501,7 +503,8 @@ namespace AdsManagerManual
 		#region "Ads Show Functions"
 		public void ShowBanner(bool canShow)
 		{
-			if (!AdsPurchased)
+			// Hiding is always allowed, so a banner that was up when ads were removed goes away.
+			if (!AdsPurchased || !canShow)
 			{
 				// Show and Hide are called only once the banner has loaded. A ShowBanner call made
 				// before loading has finished is dropped, not queued.
@@ -601,6 +604,8 @@ namespace AdsManagerManual
 
 		public void ShowChartboostInterstitial()
 		{
+			if (AdsPurchased)
+				return;
 			Chartboost.showInterstitial(CBLocation.Default);
 		}
 

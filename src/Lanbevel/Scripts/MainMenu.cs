@@ -10,11 +10,14 @@ namespace Lanbevel.Scripts
     {
         public Text totalCurrencyTxt;
 
-        private void Start()
+        private void OnEnable()
         {
-            // Never unsubscribed, so after this menu is destroyed an update would reach a
-            // destroyed Text.
             EventHandler.OnCurrencyUpdate += OnCurrencyChange;
+        }
+
+        private void OnDisable()
+        {
+            EventHandler.OnCurrencyUpdate -= OnCurrencyChange;
         }
 
         // If the currency is changeled
