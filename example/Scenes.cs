@@ -60,10 +60,11 @@ namespace Example
 
             InAppManager store = Obj("InAppManager", null, typeof(InAppManager)).GetComponent<InAppManager>();
             store.platform = AdsPlatform.Android;
-            foreach (InApps item in Resources.Load<PlayerDataInventory>("PlayerData").ItemsPurchases)
-            {
-                store.productItems.Add(new InAppManager.Products { Name = item.name, sku = item.sku, itemValue = item.priceValue });
-            }
+            // As the inspector lists them; loading PlayerData here would seed its saved keys before
+            // ClearPrefsData deletes them.
+            store.productItems.Add(new InAppManager.Products { Name = "Pocket Cash", sku = "cash_5000", itemValue = "$0.99" });
+            store.productItems.Add(new InAppManager.Products { Name = "Bag of Cash", sku = "cash_15000", itemValue = "$2.99" });
+            store.productItems.Add(new InAppManager.Products { Name = "Cash Crate", sku = "cash_50000", itemValue = "$7.99" });
 
             Obj("GPGSHandler", null, typeof(GPGSHandler));
         }

@@ -363,7 +363,10 @@ public class MadZombie : Zombie
 
         }
         AnimController.SetTrigger("isHitted");
-        if (comeBackRoutine != null) StopCoroutine(comeBackRoutine);
+        if (comeBackRoutine != null)
+        {
+            StopCoroutine(comeBackRoutine);
+        }
         // The hit clip length is used only when the animator already plays "Hitted"; otherwise a
         // fixed 0.5 s is used.
         if (AnimController.GetCurrentAnimatorStateInfo(0).IsName("Hitted"))

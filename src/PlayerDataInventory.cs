@@ -107,7 +107,10 @@ public class PlayerDataInventory : ScriptableObject
 
     public void unlockLevel(int level)
     {
-            if (level == unlockedLevels - 1) unlockedLevels++;
+            if (level == unlockedLevels - 1)
+            {
+                unlockedLevels++;
+            }
 
             if (unlockedLevels >= totalLevels.Length)
             {
@@ -123,7 +126,7 @@ public class PlayerDataInventory : ScriptableObject
                 nextLevel = totalLevels.Length - 1;
             }
 
-            PlayerPrefs.SetInt("SelectedLevel", nextLevel);
+            setSelectedLevel(nextLevel);
             PlayerPrefs.SetInt("UnLockedLevels", unlockedLevels);
 
             // Only the asset flag changes here; isLocked reads the PlayerPrefs count instead of

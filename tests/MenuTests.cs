@@ -40,10 +40,13 @@ namespace Tests
             Start(clearPrefs: true);
             Assert.False(AdsManager.Instance.AdsPurchased);
             Assert.Contains("RemoveAdsCount: 3", Do("screen"));
+            Assert.Equal("UnLocked", PlayerPrefs.GetString("Weapon_0"));
+            Assert.Equal("UnLocked", PlayerPrefs.GetString("Weapon_4"));
+            Assert.InRange(PlayerPrefs.GetInt("WatchVideo1"), 1, 2);
         }
 
         [Fact]
-        public void DialogShowsUnderTheCurrentCanvasAndAcceptShrinksAndRemovesIt()
+        public void DialogShowsUnderTheCurrentCanvasAndAcceptGrowsAndRemovesIt()
         {
             Start();
             DialogueManager.Instance.ShowDialogueBox("Hello", "A message");
@@ -130,13 +133,15 @@ namespace Tests
         public void PlayerUpgradeSpendsTheShownPriceAndTheMenuShowsTheNewTotal()
         {
             Start();
-            Do("call UIHandler PlayGame", "wait 0.8", "call GameController LevelPause", "call LevelPausePanel TakeRest", "wait 0.5");
             string shown = Do("call UIHandler OpenMenu Players", "call UIHandler ShowPlayerData 0", "wait 2", "screen");
             Assert.Contains("PlayerName: Jack", shown);
             Assert.Contains("PlayerUpgrade0Title: Stamina", shown);
             Assert.Contains("PlayerUpgrade0Price: 350", shown);
             Assert.Contains("Currency: $ 650", Do("click PlayerUpgrade0Button", "screen"));
-            Assert.Single(Host.Logs, l => l == "Added: 650");
+            Do("call UIHandler PlayGame", "wait 0.8", "call GameController LevelPause", "call LevelPausePanel TakeRest", "wait 0.5");
+            Assert.Contains("Currency: $ 650", Do("screen"));
+            Do("call UIHandler OpenMenu Players", "call UIHandler ShowPlayerData 0", "wait 2", "click PlayerUpgrade0Button");
+            Assert.Single(Host.Logs, l => l == "Added: 0");
         }
 
         [Fact]
@@ -154,8 +159,9 @@ namespace Tests
             OpenIAB.NextPurchasePaid = true;
             Assert.Contains("Currency: $ 6000", Do("click InApp0Buy", "screen"));
             Assert.Equal("$0.99", InAppManager.Instance.getLocalizedPrice("cash_5000"));
+            InAppManager.Instance.QueryProduct("cash_5000");
             InAppManager.Instance.ConsumeProduct("cash_5000");
-            Assert.Contains("DialogTitle: Consume", Do("screen"));
+            Assert.Contains("DialogText: consume Purchase Succeeded: Purchase cash_5000", Do("screen"));
         }
 
         [Fact]

@@ -51,6 +51,19 @@ namespace OnePF
             return null;
         }
 
+        /// <summary>
+        /// What is owned now; later purchases and consumes leave the copy as it is.
+        /// </summary>
+        internal Inventory Copy()
+        {
+            Inventory copy = new Inventory();
+            foreach (Purchase purchase in purchases.Values)
+            {
+                copy.AddPurchase(purchase);
+            }
+            return copy;
+        }
+
         internal void AddPurchase(Purchase purchase)
         {
             purchases[purchase.Sku] = purchase;

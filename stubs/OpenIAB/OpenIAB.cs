@@ -56,11 +56,12 @@ namespace OnePF
         }
 
         /// <summary>
-        /// Answers at once with the inventory of the items bought so far; it has no price details.
+        /// Answers at once with a copy of the items owned when the query runs; it has no price
+        /// details.
         /// </summary>
         public static void queryInventory(string[] skus)
         {
-            OpenIABEventManager.RaiseQueryInventorySucceeded(inventory);
+            OpenIABEventManager.RaiseQueryInventorySucceeded(inventory.Copy());
         }
 
         public static void purchaseProduct(string sku, string developerPayload)

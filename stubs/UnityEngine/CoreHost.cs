@@ -261,7 +261,6 @@ namespace UnityEngine
                     DestroyNow(go);
                 }
             }
-            Resources.UnloadAll();
             SceneName = name;
             int first = objects.Count;
             building = true;

@@ -6,7 +6,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// Loads ScriptableObject assets from &lt;program folder&gt;/Resources/&lt;name&gt;.json. Each name is
-    /// loaded once and the same object is returned until UnloadAll.
+    /// loaded once and the same object is returned for the whole run, as a loaded asset lasts while
+    /// the scenes refer to it; only Host.Reset forgets them.
     /// </summary>
     public static class Resources
     {
@@ -40,8 +41,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Forgets every loaded asset, so the next Load reads its file again. The core calls it at
-        /// each scene load and at Host.Reset.
+        /// Forgets every loaded asset, so the next Load reads its file again. Host.Reset calls it.
         /// </summary>
         internal static void UnloadAll()
         {
