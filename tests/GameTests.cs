@@ -97,7 +97,7 @@ namespace Tests
             for (int i = 0; i < 22; i++)
             {
                 Do("wait 0.5");
-                farthest = Mathf.Max(farthest, terrorist.transform.position.z);
+                farthest = System.Math.Max(farthest, terrorist.transform.position.z);
             }
             Assert.True(farthest > 14f);
             Assert.False(terrorist.isAlerted);

@@ -40,11 +40,6 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
-        public bool activeSelf
-        {
-            get { return activeSelfFlag; }
-        }
-
         public bool activeInHierarchy
         {
             get
@@ -250,7 +245,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public Transform root

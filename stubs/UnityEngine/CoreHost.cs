@@ -45,8 +45,6 @@ namespace UnityEngine
         internal string sceneName;
 
         public float progress { get; internal set; }
-
-        public bool isDone { get; internal set; }
     }
 
     public static class Time
@@ -72,7 +70,6 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            Host.ErrorCount++;
             Host.Write("Error: " + message);
         }
     }
@@ -117,7 +114,6 @@ namespace UnityEngine
 
         class Scene
         {
-            internal string name;
             internal int index;
             internal Action builder;
         }
@@ -137,8 +133,6 @@ namespace UnityEngine
         /// Raised by Reset, so stand-ins can clear their own static state.
         /// </summary>
         public static event Action Resetting;
-
-        public static int ErrorCount { get; internal set; }
 
         public static List<string> Logs { get; } = new List<string>();
 
@@ -178,13 +172,12 @@ namespace UnityEngine
             {
                 Resetting();
             }
-            ErrorCount = 0;
             Logs.Clear();
         }
 
         public static void RegisterScene(string name, int buildIndex, Action builder)
         {
-            scenes[name] = new Scene { name = name, index = buildIndex, builder = builder };
+            scenes[name] = new Scene { index = buildIndex, builder = builder };
         }
 
         /// <summary>
@@ -294,7 +287,7 @@ namespace UnityEngine
         /// <summary>
         /// One frame: Start, FixedUpdate, Update, coroutines, invokes, the scene load, destruction.
         /// </summary>
-        public static void Step()
+        static void Step()
         {
             Time.frameCount++;
             float scaled = FrameTime * Time.timeScale;
@@ -365,7 +358,6 @@ namespace UnityEngine
                     AsyncOperation done = loading;
                     loading = null;
                     done.progress = 1f;
-                    done.isDone = true;
                     LoadScene(done.sceneName);
                 }
                 else

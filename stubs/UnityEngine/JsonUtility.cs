@@ -9,9 +9,9 @@ namespace UnityEngine
 {
     /// <summary>
     /// Reads JSON objects whose keys are field names into the saved fields of an object: public
-    /// fields and [SerializeField] ones. Handles numbers, bools, strings, enums (as numbers),
-    /// arrays, List&lt;T&gt; and nested [Serializable] types such as Vector3. Fields that hold engine
-    /// objects are skipped, as are keys with no matching field.
+    /// fields and [SerializeField] ones. Handles numbers, bools, strings, arrays, List&lt;T&gt; and
+    /// nested [Serializable] types such as Vector3. Fields that hold engine objects are skipped, as
+    /// are keys with no matching field.
     /// </summary>
     public static class JsonUtility
     {
@@ -81,10 +81,6 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (value.ValueKind == JsonValueKind.Null)
-            {
-                return !type.IsValueType;
-            }
             if (type == typeof(string))
             {
                 if (value.ValueKind != JsonValueKind.String)
@@ -96,25 +92,11 @@ namespace UnityEngine
             }
             if (type == typeof(bool))
             {
-                if (value.ValueKind == JsonValueKind.True || value.ValueKind == JsonValueKind.False)
-                {
-                    result = value.GetBoolean();
-                    return true;
-                }
-                if (value.ValueKind == JsonValueKind.Number)
-                {
-                    result = value.GetDouble() != 0.0;
-                    return true;
-                }
-                return false;
-            }
-            if (type.IsEnum)
-            {
-                if (value.ValueKind != JsonValueKind.Number)
+                if (value.ValueKind != JsonValueKind.True && value.ValueKind != JsonValueKind.False)
                 {
                     return false;
                 }
-                result = Enum.ToObject(type, value.GetInt64());
+                result = value.GetBoolean();
                 return true;
             }
             if (type.IsPrimitive)

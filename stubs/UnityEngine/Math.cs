@@ -229,10 +229,6 @@ namespace UnityEngine
                 }
                 return new Vector3(ToDegrees360(ex), ToDegrees360(ey), ToDegrees360(ez));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         private static float ToDegrees360(double radians)
@@ -411,11 +407,6 @@ namespace UnityEngine
         public static float Min(float a, float b)
         {
             return a < b ? a : b;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
         }
     }
 

@@ -32,17 +32,16 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A body moved by forces. The stand-in only adds forces up into its velocity.
+    /// A body moved by forces. The stand-in only adds forces up into its velocity, as for a mass
+    /// of 1.
     /// </summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
 
-        public float mass { get; set; } = 1f;
-
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += force / mass;
+            velocity += force;
         }
     }
 
@@ -52,8 +51,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-
-        public Vector3 point { get; set; }
 
         public float distance { get; set; }
     }
@@ -105,7 +102,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                hitInfo = new RaycastHit { collider = collider, point = origin + dir * distance, distance = distance };
+                hitInfo = new RaycastHit { collider = collider, distance = distance };
                 found = true;
             }
             return found;

@@ -27,12 +27,6 @@ namespace UnityEngine
     /// </summary>
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public Rect rect { get; private set; }
-
-        public Vector2 pivot { get; private set; }
-
         /// <summary>
         /// A sprite showing rect of texture. Throws ArgumentException when the rect goes past the
         /// texture's edges (ArgumentNullException, one of those, for no texture).
@@ -47,7 +41,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("Could not create sprite: the rectangle is outside the texture.");
             }
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
+            return new Sprite();
         }
     }
 

@@ -54,7 +54,13 @@ namespace UnityEngine.UI
         /// </summary>
         public Sprite overrideSprite { get; set; }
 
-        public Color color { get; set; } = Color.white;
+        /// <summary>
+        /// The tint; nothing is drawn, so it is not kept.
+        /// </summary>
+        public Color color
+        {
+            set { }
+        }
     }
 
     /// <summary>
@@ -103,7 +109,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// A value between minValue and maxValue. Setting a different value fires onValueChanged.
+    /// A value between 0 and 1. Setting a different value fires onValueChanged.
     /// </summary>
     public class Slider : Behaviour
     {
@@ -115,12 +121,8 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-        public float minValue { get; set; } = 0f;
-
-        public float maxValue { get; set; } = 1f;
-
         /// <summary>
-        /// Clamped between minValue and maxValue when set.
+        /// Clamped between 0 and 1 when set.
         /// </summary>
         public float value
         {
@@ -130,7 +132,7 @@ namespace UnityEngine.UI
             }
             set
             {
-                float clamped = Mathf.Clamp(value, minValue, maxValue);
+                float clamped = Mathf.Clamp01(value);
                 if (current == clamped)
                 {
                     return;
