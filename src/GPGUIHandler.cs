@@ -36,7 +36,11 @@ public class GPGUIHandler : MonoBehaviour {
             Invoke("updateData",3);
         }
 
-        scorPoints.text = "Offline Score: " + GPGSHandler.Instance.getTotalScorePoints().ToString();
+        // Without a services handler in the scene there is no score to show.
+        if (GPGSHandler.Instance)
+        {
+            scorPoints.text = "Offline Score: " + GPGSHandler.Instance.getTotalScorePoints().ToString();
+        }
         statusText.text = "Disconnected" ;
         profileName.text = string.Empty;
 
@@ -92,6 +96,10 @@ public class GPGUIHandler : MonoBehaviour {
 
     public void OpenProfile()
     {
+        if (!GPGSHandler.Instance)
+        {
+            return;
+        }
         // When connected, the button opens leaderboards; otherwise it retries the sign-in.
         if (isSuccessfullyConnected)
         {

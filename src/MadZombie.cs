@@ -349,6 +349,7 @@ public class MadZombie : Zombie
         if (AnimController.GetInteger("GeneralState") != 4)
         {
             generalState = 4;
+            AnimController.SetInteger("GeneralState", generalState);
 
             if(totalStates[generalState].isRandomPlay)
             {
@@ -439,26 +440,26 @@ public class MadZombie : Zombie
 
                 return;
             }
-            // The path and animation update only when the target has moved away from the current
-            // destination.
+            // The path updates only when the target has moved away from the current destination;
+            // the animation is chosen every frame.
             if (agent.destination != targetObj.transform.position)
             {
                 agent.SetDestination(targetObj.transform.position);
-                // Inside stopping distance the zombie attacks; otherwise it runs, unless the hit
-                // trigger is still set.
-                if (Vector3.Distance(agent.transform.position, agent.destination) < agent.stoppingDistance)
-                {
+            }
+            // Inside stopping distance the zombie attacks; otherwise it runs, unless the hit
+            // trigger is still set.
+            if (Vector3.Distance(agent.transform.position, agent.destination) < agent.stoppingDistance)
+            {
 
-                    attackAnim();
-                }
-                else
+                attackAnim();
+            }
+            else
+            {
+                if (!AnimController.GetBool("isHitted"))
                 {
-                    if (!AnimController.GetBool("isHitted"))
-                    {
-                        runAnim();
-                    }
-
+                    runAnim();
                 }
+
             }
         }
 

@@ -147,8 +147,9 @@ public class PlayerDataInventory : ScriptableObject
                     if (Players[playerIndex].upgrades[i].name == upgradeIn)
                     {
                         // Cost is the price at the current index, floored; with default prices,
-                        // the first upgrade needs at least 350 currency.
-                        if (Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]) <= totalCurrency)
+                        // the first upgrade needs at least 350 currency. A fully upgraded one
+                        // costs and gains nothing.
+                        if (!Players[playerIndex].upgrades[i].isFullyUpgraded && Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]) <= totalCurrency)
                         {
                             totalCurrency -= Mathf.FloorToInt(Players[playerIndex].upgrades[i].upgradesCurrencyValues[Players[playerIndex].upgrades[i].indexOfUpgrade]);
                             Players[playerIndex].upgrades[i].indexOfUpgrade++;

@@ -300,7 +300,7 @@ public class TerroristAI : MonoBehaviour
         if (Health <= 0f)
         {
             // OnDead runs before isDead is set. Destroy is deferred to the end of the frame, so
-            // the alert and hit trigger below still run on the killing blow.
+            // the alert below still runs on the killing blow; the hit trigger does not.
             OnDead(_dir);
             isDead = true;
             print("Hitt  by: "+_hittedOn);
@@ -311,8 +311,11 @@ public class TerroristAI : MonoBehaviour
         }
         // Integer Random.Range excludes the max, so the trigger is Hitted_1, Hitted_2 or Hitted_3.
         // Update checks for the animator state of the same name.
-        hit = "Hitted_" + Random.Range(1, 4).ToString();
-        animator.SetTrigger(hit);
+        if (!isDead)
+        {
+            hit = "Hitted_" + Random.Range(1, 4).ToString();
+            animator.SetTrigger(hit);
+        }
     }
     void OnDead(Vector3 dir)
     {
@@ -443,6 +446,7 @@ public class TerroristAI : MonoBehaviour
                             if (shootTimer >= ShootTime)
                             {
                                 shootTimer = 0f;
+                                tempPose = getRandomPointPlayer(positionHoldingRadius);
                                 agent.SetDestination(tempPose);
                                 if (agent.destination != tempPose)
                                 {

@@ -39,7 +39,8 @@ public class Zombie : MonoBehaviour
 
     /// <summary>
     /// Picks a random NavMesh point within radius of fromPosition, retrying while the sample yields
-    /// infinite coordinates.
+    /// infinite coordinates. With no NavMesh within twice the radius, fromPosition's own position
+    /// is returned.
     /// </summary>
     public Vector3 findNextPoint(Transform fromPosition, float radius)
     {
@@ -51,9 +52,13 @@ public class Zombie : MonoBehaviour
         // detects.
         NavMesh.SamplePosition(randomDirection, out navHit, radius, -1);
         // An infinite x triggers a retry only while the agent has no path; an infinite y or z
-        // always does, and with no NavMesh nearby the recursion never stops.
+        // always does. A retry can only succeed where some NavMesh lies within twice the radius.
         if ((!agent.hasPath && float.IsInfinity(navHit.position.x)) || (float.IsInfinity(navHit.position.y) || float.IsInfinity(navHit.position.z)))
         {
+            if (!NavMesh.SamplePosition(fromPosition.position, out navHit, radius * 2, -1))
+            {
+                return fromPosition.position;
+            }
             return findNextPoint(getPointFromPos, fromRadius);
         }
         return navHit.position;

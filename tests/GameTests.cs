@@ -83,6 +83,9 @@ namespace Tests
             Assert.Contains("TargetDone: 1", Do("screen"));
             Do("wait 3");
             Assert.True(zombie == null);
+            GameObject.Find("playerController").transform.position = new Vector3(player.x, 0, player.z);
+            Do("enter Zombie3Finder", "wait 6");
+            Assert.Equal(3, Find<Animator>("Zombie3").GetInteger("GeneralState"));
             Shoot("Zombie3Head", 1.2f);
             Assert.Null(GameObject.Find("Zombie3"));
             Assert.NotNull(GameObject.Find("ZombieRagdoll(Clone)"));
@@ -105,6 +108,11 @@ namespace Tests
             Assert.True(terrorist.isAlerted);
             Do("wait 3");
             Assert.True(Find<playercontroller>("playerController").health < 100);
+            TerroristAI animated = Object.Instantiate(terrorist);
+            animated.RagdollDeaTh = false;
+            animated.GetComponentInChildren<Damage>().ApplyDamage(100, Vector3.forward);
+            Assert.True(animated.animator.GetBool("Dead"));
+            Assert.DoesNotContain(Enumerable.Range(1, 3), i => animated.animator.GetBool("Hitted_" + i));
             Shoot("TerroristHitBox", 1f);
             Assert.True(terrorist == null);
             Assert.NotNull(GameObject.Find("TerroristDeadBody(Clone)"));

@@ -211,6 +211,10 @@ namespace Tests
             shown = Do("call GamesPanel OpenProfile", "wait 0.1", "screen");
             Assert.Contains("ProfileStatus: Connected", shown);
             Assert.Contains("ProfileScore: Online Score: 250", shown);
+            Object.Destroy(GPGSHandler.Instance.gameObject);
+            Do("wait 0.1");
+            Host.LoadScene("ZombieMain");
+            Assert.Contains("ProfileStatus: Disconnected", Do("wait 0.1", "call GamesPanel OpenProfile", "screen"));
         }
 
         [Fact]

@@ -37,6 +37,10 @@ namespace Tests
             Assert.Equal(0, data.totalCurrency);
             Assert.Equal(0, data.Players[0].upgrades[1].indexOfUpgrade);
             Assert.Contains("Sorry! Not enought currency", Host.Logs);
+            data.PurchasedItem("cash_5000");
+            Do("click PlayerUpgrade0Button", "click PlayerUpgrade0Button");
+            Assert.True(data.Players[0].upgrades[0].isFullyUpgraded);
+            Assert.Equal(4000, data.totalCurrency);
         }
 
         [Fact]

@@ -765,10 +765,11 @@ namespace AdsManagerManual
 		#region Manual
 		/// <summary>
 		/// Subscribes a one-shot listener. callBack removes itself on its first result, so later
-		/// events do not open more dialogs.
+		/// events do not open more dialogs; one left from a call that showed no video is replaced.
 		/// </summary>
 		public void ShowRewardedManual()
 		{
+			rewardedVideoCallBack -= callBack;
 			rewardedVideoCallBack += callBack;
 			// Example: a completed view shows the text "Great! You have rewarded 100 Cash
 			// Successfully."

@@ -110,6 +110,8 @@ namespace BrasaRia.Scripts
                 PlayerPrefs.SetInt("GameSound", 1);
 
 
+            // Read before updateSound overwrites it.
+            bool savedMusic = PlayerPrefs.GetInt("GameMusic") == 1;
 
             if (PlayerPrefs.GetInt("GameMusic") == 1)
             {
@@ -123,12 +125,14 @@ namespace BrasaRia.Scripts
             }
 
 
-            // updateSound also forces music on or off, so it runs after the music setup and the
-            // saved sound choice wins.
+            // updateSound also forces music on or off, so with sound on the saved music choice is
+            // set again after it; with sound off the music stays off.
             if (PlayerPrefs.GetInt("GameSound") == 1)
             {
                 soundToggle.isOn = true;
                 updateSound(true);
+                musicToggle.isOn = savedMusic;
+                updateMusic(savedMusic);
             }
             else
             {
@@ -184,7 +188,7 @@ namespace BrasaRia.Scripts
 
                         if (tempValue >= _playerDataInventory.Players[selectedPlayer].upgrades[j].upgrades.Length)
                         {
-                            tempValue = (_playerDataInventory.Players[selectedPlayer].upgrades.Length) - 1;
+                            tempValue = (_playerDataInventory.Players[selectedPlayer].upgrades[j].upgrades.Length) - 1;
                             PlayerUI.upgradesUIData[j].upgradeButton.enabled = false;
                         }
                         else
