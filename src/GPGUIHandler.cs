@@ -34,13 +34,9 @@ public class GPGUIHandler : MonoBehaviour {
             // The method is named by string, so renaming updateData breaks this call without a
             // compile error. It runs 3 seconds after Start.
             Invoke("updateData",3);
-        }
-
-        // Without a services handler in the scene there is no score to show.
-        if (GPGSHandler.Instance)
-        {
             scorPoints.text = "Offline Score: " + GPGSHandler.Instance.getTotalScorePoints().ToString();
         }
+
         statusText.text = "Disconnected" ;
         profileName.text = string.Empty;
 
