@@ -115,11 +115,7 @@ public class MadZombie : Zombie
             // call runs on that path.
             if(isRagdoll)
             {
-                GameObject deadZombie = Instantiate(deadRagdol, Body.position, Body.rotation);
-                if(deadZombie)
-                {
-
-                }
+                Instantiate(deadRagdol, Body.position, Body.rotation);
                 Destroy(gameObject);
             }
             else
@@ -329,9 +325,8 @@ public class MadZombie : Zombie
         // Freezes the agent for the hit reaction, then sets generalState back to toState without
         // calling UpdateState, so the animator keeps state 4 until another anim method runs.
         isHitted = true;
-        float t = forTime;
         agent.velocity = Vector3.zero;
-        yield return new WaitForSeconds(t);
+        yield return new WaitForSeconds(forTime);
         generalState = toState;
         isHitted = false;
 

@@ -74,10 +74,10 @@ namespace ZombieGame
         public void setData(int levelDataCashReward, int headShots, int scorePoints)
         {
             // Base cash is the full level reward.
-            totalCashValue = (levelDataCashReward * 1f);
+            totalCashValue = levelDataCashReward;
             // With an int overload the maximum is exclusive. For example, a reward of 120 gives a
             // bonus between 40 and 119.
-            totalCashValueBonus = Random.Range(levelDataCashReward / 3, levelDataCashReward) * 1f;
+            totalCashValueBonus = Random.Range(levelDataCashReward / 3, levelDataCashReward);
 
             isCompleted = false;
             // These flags are cleared one at a time as each earlier stage finishes, which

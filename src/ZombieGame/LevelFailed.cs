@@ -67,7 +67,7 @@ namespace ZombieGame
         /// </summary>
         public void setData(int levelDataCashReward, int headShots, int scorePoints)
         {
-            totalCashValueBonus = Random.Range(levelDataCashReward / 3, levelDataCashReward) * 1f;
+            totalCashValueBonus = Random.Range(levelDataCashReward / 3, levelDataCashReward);
 
             isCompleted = false;
             isHeadshots = isScorePoints = true;
