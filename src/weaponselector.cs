@@ -84,7 +84,7 @@ public class weaponselector : MonoBehaviour
 
     }
 
-    public void setWeaponBullet(int weaponID, int totalBullets, bool isLocked = false)
+    public void setWeaponBullet(int weaponID, int totalBullets, bool isPurchased = false)
     {
         for (int i = 0; i < Weapons.Length; i++)
         {
@@ -93,7 +93,7 @@ public class weaponselector : MonoBehaviour
                 Weapons[weaponID].gameObject.GetComponent<IWeapon>().setWeaponBulets(totalBullets);
                 WeaponsAmmo[weaponID] = totalBullets;
 
-                HaveWeapons[weaponID] = isLocked;
+                HaveWeapons[weaponID] = isPurchased;
             }
         }
 
