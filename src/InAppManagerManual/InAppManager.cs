@@ -190,7 +190,7 @@ namespace InAppManagerManual
         /// </summary>
         void billingSupportedEvent()
         {
-            // Only this handler sets _isInitialized. Nothing shown reads it.
+            // Only this handler sets _isInitialized. Nothing reads it.
             _isInitialized = true;
 
             // Query for the weapon sku Ids

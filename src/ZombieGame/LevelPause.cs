@@ -30,8 +30,7 @@ namespace ZombieGame
         public Button getOfferBtn;
 
         /// <summary>
-        /// Found in OnEnable but not used by the code shown, which does its own lookup in
-        /// CallBackVideo.
+        /// Found in OnEnable but not used; CallBackVideo does its own lookup.
         /// </summary>
         WeaponSelection _weaponSelection;
 

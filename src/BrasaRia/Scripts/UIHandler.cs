@@ -180,8 +180,8 @@ namespace BrasaRia.Scripts
 
                         PlayerUI.upgradesUIData[j].nextValue.text = _playerDataInventory.Players[selectedPlayer].upgrades[j].upgradesCurrencyValues[_playerDataInventory.Players[selectedPlayer].upgrades[j].indexOfUpgrade] + "";
 
-                        // With an integer upgrade value the division truncates: 50 gives 1 -
-                        // 50/100 = 1 - 0 = 1, so the bar is full for every value below 100.
+                        // The tier values are floats, so the bar fills to the value out of 100:
+                        // 35 gives 1 - 65/100 = 0.35.
                         PlayerUI.upgradesUIData[j].currentFiller.fillAmount = 1 - (100 - _playerDataInventory.Players[selectedPlayer].upgrades[j].upgrades[_playerDataInventory.Players[selectedPlayer].upgrades[j].indexOfUpgrade]) / 100;
 
                         int tempValue = _playerDataInventory.Players[selectedPlayer].upgrades[j].indexOfUpgrade + 1;
