@@ -10,7 +10,7 @@ using ZombieGame;
 namespace Tests
 {
     /// <summary>
-    /// The jobs of the game scene.
+    /// What the player does in the game scene.
     /// </summary>
     public class GameTests : GameTest
     {

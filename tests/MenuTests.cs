@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The jobs of the splash screen and the main menu.
+    /// What the splash screen and the main menu do.
     /// </summary>
     public class MenuTests : GameTest
     {

@@ -6,7 +6,7 @@ using ZombieGame;
 namespace Tests
 {
     /// <summary>
-    /// The rules and error paths the jobs rest on.
+    /// The rules and error paths that the menus and the game rest on.
     /// </summary>
     public class RuleTests : GameTest
     {
