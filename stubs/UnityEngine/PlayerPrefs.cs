@@ -26,17 +26,12 @@ namespace UnityEngine
             Write();
         }
 
+        /// <summary>
+        /// The int stored at key, or 0 when there is none or it is not an int.
+        /// </summary>
         public static int GetInt(string key)
         {
-            return GetInt(key, 0);
-        }
-
-        /// <summary>
-        /// The int stored at key, or defaultValue when there is none or it is not an int.
-        /// </summary>
-        public static int GetInt(string key, int defaultValue)
-        {
-            return store.TryGetValue(key, out object value) && value is int i ? i : defaultValue;
+            return store.TryGetValue(key, out object value) && value is int i ? i : 0;
         }
 
         public static void SetFloat(string key, float value)
@@ -45,14 +40,12 @@ namespace UnityEngine
             Write();
         }
 
+        /// <summary>
+        /// The float stored at key, or 0f when there is none or it is not a float.
+        /// </summary>
         public static float GetFloat(string key)
         {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return store.TryGetValue(key, out object value) && value is float f ? f : defaultValue;
+            return store.TryGetValue(key, out object value) && value is float f ? f : 0f;
         }
 
         public static void SetString(string key, string value)
@@ -61,14 +54,12 @@ namespace UnityEngine
             Write();
         }
 
+        /// <summary>
+        /// The string stored at key, or string.Empty when there is none or it is not a string.
+        /// </summary>
         public static string GetString(string key)
         {
-            return GetString(key, string.Empty);
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            return store.TryGetValue(key, out object value) && value is string s ? s : defaultValue;
+            return store.TryGetValue(key, out object value) && value is string s ? s : string.Empty;
         }
 
         public static bool HasKey(string key)
